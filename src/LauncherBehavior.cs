@@ -8,12 +8,12 @@ public class LauncherBehavior : MonoBehaviour
 {	
 
 	/// Update is called once per frame
-	/// Methods loads the main menu scene of the game.
+	/// Methods loads the intro scene of the game.
 	void Update ()
 	{
 
-		// Loading in the first Update lets one frame be drawn before the menu loads.
-		Application.LoadLevel("menuScene");
+		// Loading in the first Update lets one frame be drawn before the intro loads.
+		Application.LoadLevel("introScene");
 
 	}
 }

@@ -111,7 +111,27 @@ public class PauseMenuBehavior : MonoBehaviour
 		soundVolumeSliderValue = playerSettingsRecorder.SoundVolume;
 		mouseSensitivitySliderValue = playerSettingsRecorder.MouseSensitivity;
 		
+		// the round starts with the sensitivity stored in the settings
+		setMouseLookSensitivity(mouseSensitivitySliderValue);
 
+
+	}
+
+
+	/// <summary>
+	/// Sets the main camera's MouseLook sensitivity from a 0 to 1 slider value.
+	/// </summary>
+	private void setMouseLookSensitivity(float sliderValue)
+	{
+		Camera mainCameraObject = Camera.main;
+		// The main camera must carry a MouseLook component, or the setting lines
+		// below fail on null.
+		MouseLook mouseLookScript = (MouseLook) mainCameraObject.GetComponent("MouseLook");
+		
+		// Turns the 0 to 1 slider value into 0.05 to 5.05; for example 0.7 gives
+		// 3.55.
+		mouseLookScript.sensitivityX = sliderValue * 5 + 0.05f;
+		mouseLookScript.sensitivityY = sliderValue * 5 + 0.05f;
 	}
 
 
@@ -170,15 +190,7 @@ public class PauseMenuBehavior : MonoBehaviour
 				    	playerSettingsRecorder.MouseSensitivity = tempMouseSensitivitySliderValue;
 		   				mouseSensitivitySliderValue = tempMouseSensitivitySliderValue;
 		   				
-		   				Camera mainCameraObject = Camera.main;
-				    	// The main camera must carry a MouseLook component, or the setting lines
-				    	// below fail on null.
-				    	MouseLook mouseLookScript = (MouseLook) mainCameraObject.GetComponent("MouseLook");
-						
-						// Turns the 0 to 1 slider value into 0.05 to 5.05; for example 0.7 gives
-						// 3.55.
-						mouseLookScript.sensitivityX = tempMouseSensitivitySliderValue * 5 + 0.05f;
-						mouseLookScript.sensitivityY = tempMouseSensitivitySliderValue * 5 + 0.05f;
+		   				setMouseLookSensitivity(tempMouseSensitivitySliderValue);
 						
 			    	}
 					

@@ -67,13 +67,15 @@ public static class Game
 		Assert.Equal("gameplayScene", Driver.Scene);
 	}
 
-	/// Answers the phone and waits out the call, so the round has begun.
+	/// Answers the phone, waits out the call and throws the phone away, so the round has begun
+	/// with a free hand.
 	public static void Round()
 	{
 		Gameplay();
 		Driver.Wait(10.1f);
 		Catch("Phone");
-		Driver.Wait(CallLength() + 0.1f);
+		Driver.Wait(CallLength());
+		Mouse();
 		Assert.Contains("TextArea  Time left 0:29", Driver.Drawn);
 	}
 
@@ -103,11 +105,12 @@ public static class Game
 		Driver.Frame();
 	}
 
-	/// Aims at the object and releases the left button.
+	/// Aims at the object, releases the left button and lets the game take it in.
 	public static void Catch(string name)
 	{
 		Driver.Aim(GameObject.Find(name));
 		Mouse();
+		Driver.Wait(0.1f);
 	}
 
 	/// Catches the object and throws it, then reports its contact with the other.

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -8,7 +9,7 @@ public class GameplayTests
 	private static float Vignette()
 	{
 		string line = Driver.Drawn.First(drawn => drawn.StartsWith("DrawTexture rageVignetteTexture"));
-		return float.Parse(line.Substring(line.LastIndexOf(' ') + 1));
+		return float.Parse(line.Substring(line.LastIndexOf(' ') + 1), CultureInfo.InvariantCulture);
 	}
 
 	[Fact]
@@ -188,6 +189,7 @@ public class GameplayTests
 		Game.Hit("Stapler", "Keyboard");
 		Driver.Wait(30);
 		Assert.Equal(0, Time.timeScale);
+		Assert.False(Game.Get<InteractiveCloth>("Curtain").enabled);
 		Assert.Contains("Label    Score: 144", Driver.Drawn);
 		Assert.DoesNotContain("DrawTexture freeHandTexture", Driver.Drawn);
 		Game.Catch("Mug");

@@ -44,11 +44,9 @@ public static class Scenes
 		return thing;
 	}
 
-	private static Renderer Looks(GameObject thing, params string[] textures)
+	private static void Looks(GameObject thing, params string[] textures)
 	{
-		Renderer renderer = thing.AddComponent<Renderer>();
-		renderer.materials = Array.ConvertAll(textures, name => new Material { mainTexture = new Texture(name, 64, 64) });
-		return renderer;
+		thing.AddComponent<Renderer>().materials = Array.ConvertAll(textures, name => new Material { mainTexture = new Texture(name, 64, 64) });
 	}
 
 	private static void Launcher()

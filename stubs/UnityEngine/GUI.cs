@@ -14,10 +14,10 @@ namespace UnityEngine
 		internal static List<string> lines = new List<string>();
 		internal static List<string> clicks = new List<string>();
 		internal static string typed;
-		internal static readonly Dictionary<string, float> slides = new Dictionary<string, float>();
+		internal static Dictionary<string, float> slides = new Dictionary<string, float>();
 		internal static List<string> queuedClicks = new List<string>();
 		internal static string queuedTyped;
-		internal static readonly Dictionary<string, float> queuedSlides = new Dictionary<string, float>();
+		internal static Dictionary<string, float> queuedSlides = new Dictionary<string, float>();
 		internal static string lastLabel;
 
 		/// The queued input is offered to this frame's GUI calls only.
@@ -28,12 +28,8 @@ namespace UnityEngine
 			queuedClicks = new List<string>();
 			typed = queuedTyped;
 			queuedTyped = null;
-			slides.Clear();
-			foreach (KeyValuePair<string, float> slide in queuedSlides)
-			{
-				slides[slide.Key] = slide.Value;
-			}
-			queuedSlides.Clear();
+			slides = queuedSlides;
+			queuedSlides = new Dictionary<string, float>();
 			color = Color.white;
 		}
 

@@ -104,8 +104,8 @@ public static class Scenes
 		GameAudioPlayer audioPlayer = camera.AddComponent<GameAudioPlayer>();
 		audioPlayer.gameplaySongs = new[] { new AudioClip("officeRock", 95f), new AudioClip("officePolka", 80f) };
 		audioPlayer.phoneCalls = new[] { new AudioClip("phoneCallAngryBoss", 4f), new AudioClip("phoneCallAngryClient", 6f) };
-		audioPlayer.gameplayMusicVolume = 1;
-		audioPlayer.phoneCallVolume = 1;
+		audioPlayer.gameplayMusicVolume = 0.6f;
+		audioPlayer.phoneCallVolume = 0.8f;
 		camera.AddComponent<CatchAndThrowBehavior>();
 
 		GameObject vignette = new GameObject("VignetteEffect");

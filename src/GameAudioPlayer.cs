@@ -5,8 +5,8 @@ public class GameAudioPlayer : MonoBehaviour {
   public AudioClip[] gameplaySongs;
   public AudioClip[] phoneCalls;
 
-  public int gameplayMusicVolume;
-  public int phoneCallVolume;
+  public float gameplayMusicVolume;
+  public float phoneCallVolume;
 
   private AudioSource audioSource;
   private RageVignetteBehavior rageVignetteBehavior;

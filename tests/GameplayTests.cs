@@ -26,6 +26,7 @@ public class GameplayTests
 		Assert.Equal(1, Game.Count("[sound] stop ringTone"));
 		Assert.Contains("DrawTexture occupiedHandTexture", Driver.Drawn);
 		Assert.Equal(1, Game.Count("[sound] play phoneCall"));
+		Assert.Equal(1, Game.Count(" at volume 0.8 on Main Camera"));
 		float call = Game.CallLength();
 		Driver.Wait(call / 2 - 0.1f);
 		Assert.Equal(0, Vignette());
@@ -35,6 +36,7 @@ public class GameplayTests
 		Assert.Contains("TextArea Intro sequence (press ESC to skip)", Driver.Drawn);
 		Driver.Wait(0.3f);
 		Assert.Equal(1, Game.Count("[sound] play office"));
+		Assert.Equal(1, Game.Count(" at volume 0.6 on Main Camera"));
 		Assert.Contains("TextArea  Time left 0:29", Driver.Drawn);
 		Game.NoErrors();
 	}

@@ -85,7 +85,14 @@ public class HighScoreRecorder : MonoBehaviour {
     if (scoreContainer != null) {
       return;
     }
-    scoreContainer = LoadScores(scoreFilePath);
+    if (System.IO.File.Exists(scoreFilePath)) {
+      scoreContainer = LoadScores(scoreFilePath);
+    }
+    else {
+      // before the first save there is no file: start from an empty table, which SaveScores writes
+      scoreContainer = new ScoreContainer();
+      scoreContainer.scores = new List<Score>();
+    }
     // The list is shared with the container, so changes to it reach the container directly.
     scores = scoreContainer.scores;
     FillAndTrimScores();

@@ -132,7 +132,15 @@ public class PlayerSettingsRecorder : MonoBehaviour
 		// if we dont have a valid settings container, gain it
 		if (settingsContainer == null)
 		{
-			settingsContainer = LoadSettings();
+			if (File.Exists(settingsFilePath))
+			{
+				settingsContainer = LoadSettings();
+			}
+			else
+			{
+				// before the first save there is no settings file: start from the container's defaults
+				settingsContainer = new SettingsContainer();
+			}
 		}
 	}
 

@@ -12,8 +12,8 @@ public class SettingsContainer {
 	/// Public fields are what XmlSerializer writes, each as an element named after the field inside
 	/// the Settings root.
 	/// </summary>
-	public string PlayerName; //player's name
-	public float MouseSensitivity; //mouse sensitivity
-	public float SoundVolume; //general sound volume
+	public string PlayerName = string.Empty; //player's name
+	public float MouseSensitivity = 0.7f; //mouse sensitivity
+	public float SoundVolume = 0.7f; //general sound volume
 
 }

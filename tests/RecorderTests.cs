@@ -41,12 +41,24 @@ public class RecorderTests
 	}
 
 	[Fact]
-	public void MissingScoreFileStopsTheRecorder()
+	public void FirstLaunchWithoutDataFilesStartsFromAnEmptyTableAndDefaultSettings()
 	{
 		string folder = Game.Boot();
 		File.Delete(Path.Combine(folder, "score.xml"));
+		File.Delete(Path.Combine(folder, "settings.xml"));
 		Game.Reboot(folder);
-		Assert.Contains(Driver.Log, line => line.StartsWith("[error] FileNotFoundException") && line.EndsWith("HighScoreRecorder.Awake"));
+		Driver.Frame();
+		Driver.Frame();
+		Assert.Equal("introScene", Driver.Scene);
+		Assert.Equal(0.7f, AudioListener.volume);
+		PlayerSettingsRecorder settings = Game.Get<PlayerSettingsRecorder>("PlayerSettingsRecorder");
+		Assert.Equal("", settings.PlayerName);
+		Assert.Equal(0.7f, settings.MouseSensitivity);
+		Scores().AddNewScore(new Score(5, "Ann"));
+		string board = Scores().GetScoresAsStringForGUIBoard();
+		Assert.StartsWith("1. Ann 5\n2. empty 0\n", board);
+		Assert.EndsWith("10. empty 0\n", board);
+		Game.NoErrors();
 	}
 
 	[Fact]

@@ -32,8 +32,7 @@ public class CornerAnchorForRectCloth : MonoBehaviour {
     if (EnableAnchorAtVertex3) AddAnchor(".anchor3", new Vector3(center.x + ext.x, center.y, center.z - ext.z));
     // Attaching runs after every anchor is created so that only enabled corners are pinned.
     for (int i = 0; i < anchors.Count; i++) {
-      BoxCollider clothAnchor = anchors[i];
-      cloth.AttachToCollider(clothAnchor);
+      cloth.AttachToCollider(anchors[i]);
     }
 	}
   

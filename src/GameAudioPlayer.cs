@@ -81,8 +81,7 @@ public class GameAudioPlayer : MonoBehaviour {
 
   // returns true once the phone call playback time has elapsed
   public bool isPhoneCallEnded() {
-    float currentTime = Time.time;
-    if (currentTime < phoneCallStartTime + phoneCallLength) {
+    if (Time.time < phoneCallStartTime + phoneCallLength) {
       return false;    
     }
     return true;
@@ -125,10 +124,9 @@ public class GameAudioPlayer : MonoBehaviour {
     // sets the value for a rage vignette effect
     // if active and while a phonecall is being played
     if (isPhoneCallActive && isVignetteValueSendActive) {
-      float currentTime = Time.time;    
       // The vignette share is elapsed time over call length; it stays 0 for the first half, then
       // jumps to 0.5 and climbs to 1 at the call's end.
-      float amountForRageVignetteEffect = (currentTime - phoneCallStartTime) / phoneCallLength;
+      float amountForRageVignetteEffect = (Time.time - phoneCallStartTime) / phoneCallLength;
       if (amountForRageVignetteEffect < 0.5f) {
         amountForRageVignetteEffect = 0;
       }

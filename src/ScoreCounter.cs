@@ -47,7 +47,7 @@ public class ScoreCounter : MonoBehaviour {
             }
             else
             {
-                displayedScore += scoreDifference / 2; ;
+                displayedScore += scoreDifference / 2;
             }
         
         }
